@@ -83,7 +83,7 @@ namespace BBLegendsLikerToMoveItMoveIt
         /// Ensures exactly one trailing backslash is present, e.g. "C:\data" becomes "C:\data\" and
         /// "C:\data\" stays as it is. An empty argument throws here.
         /// </summary>
-        private static string normalizedPath(string path)
+        internal static string normalizedPath(string path)
         {
             var l = path[path.Length - 1];
             return (l == '\\') ? path : path + '\\';
