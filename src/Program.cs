@@ -1,4 +1,3 @@
-using BBLegendsLikerToMoveItMoveIt;
 using System;
 using System.Windows.Forms;
 
